@@ -160,7 +160,7 @@ namespace ExcelPlus
         }
 
         /// <summary>列を回す</summary>
-        public IEnumerable<object> GetColumnEnumerable()
+        public IEnumerable<dynamic> GetColumnEnumerable()
         {
             // Walks the digit values from first to last inclusive and yields one letter span per
             // value.
@@ -169,7 +169,7 @@ namespace ExcelPlus
         }
 
         /// <summary>行を回す</summary>
-        public IEnumerable<object> GetRowEnumerable()
+        public IEnumerable<dynamic> GetRowEnumerable()
         {
             dynamic app = ExcelDnaUtil.Application;
             // The letter is advanced with NextRow. The check after the yield makes LastRow itself
