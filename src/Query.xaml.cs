@@ -51,6 +51,15 @@ namespace ExcelPlus
 
         private void MenuTableAdd_Click(object sender, RoutedEventArgs e)
         {
+            AddTable(false);
+        }
+
+        /// <summary>
+        /// 追加 adds the picked range's fields and table name to the completion list; 変更 (change)
+        /// replaces the list with them and puts the table's default query in the query box.
+        /// </summary>
+        private void AddTable(bool change)
+        {
             dynamic app = ExcelDnaUtil.Application;
             var path = Util.SelectDialog();
             if (path == null){
@@ -60,6 +69,7 @@ namespace ExcelPlus
 
             using (ExcelToSql excel = new ExcelToSql(app, path))
             {
+                if (change) ItemsSource.ITEMS.Clear();
                 foreach (string field in excel.GetFields())
                 {
                     // A field name already in the completion list is added qualified as
@@ -70,6 +80,8 @@ namespace ExcelPlus
                 // The table name goes in after its fields, so a field with the same name as the
                 // table is not qualified by it.
                 ItemsSource.ITEMS.Add(excel.TableName);
+                // GetFields ran the default query for the table, the text CallExtraDialog builds.
+                if (change) QueryBox.Text = excel.Query;
             }
 
             this.Activate();
@@ -77,6 +89,7 @@ namespace ExcelPlus
 
         private void MenuTableChange_Click(object sender, RoutedEventArgs e)
         {
+            AddTable(true);
         }
 
         #region About listBoxTarget
@@ -145,9 +158,9 @@ namespace ExcelPlus
                 // text keeps everything outside the word.
                 string oldtext = control.Text.Remove(index - currentword.Length, currentword.Length);
                 control.Text = oldtext.Insert(index - currentword.Length, selectedword);
-                // The caret lands at index + selectedword.Length, past the inserted word only when
-                // the prefix was empty; after "Na" replaced by "Name" at index 10 it goes to 14.
-                control.CaretIndex = (index + selectedword.Length);
+                // The caret lands right after the inserted word; after "Na" replaced by "Name" at
+                // index 10 it goes to 12.
+                control.CaretIndex = (index - currentword.Length + selectedword.Length);
                 this.popup.IsOpen = false;
                 control.Focus();
                 e.Handled = true;
