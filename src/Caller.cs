@@ -144,9 +144,11 @@ namespace ExcelPlus
 
                 if (mX.Groups[1].Value != mY.Groups[1].Value)
                 {
-                    // With different columns the whole address is compared as a string, so column
-                    // AA sorts before column B.
-                    return x.Item2.CompareTo(y.Item2);
+                    // With different columns, fewer letters come first and then alphabetical order,
+                    // as Excel orders columns, so column B sorts before column AA.
+                    var xColumn = mX.Groups[1].Value;
+                    var yColumn = mY.Groups[1].Value;
+                    return xColumn.Length != yColumn.Length ? xColumn.Length.CompareTo(yColumn.Length) : string.CompareOrdinal(xColumn, yColumn);
                 }
                 else
                 {
@@ -321,9 +323,8 @@ namespace ExcelPlus
                                 .Append(split);
                         }
 
-                        // Removes the last character, which is the delimiter after the final cell.
-                        // This assumes the delimiter is exactly one character long.
-                        str = str.Remove(str.Length - 1, 1);
+                        // Removes the delimiter after the final cell, whatever its length.
+                        str = str.Remove(str.Length - split.Length, split.Length);
 
                         sw.WriteLine(str.ToString());
                     }
