@@ -23,7 +23,7 @@ namespace ExcelStandIn
         }
     }
 
-    public class MainWindow : Form
+    public class MainWindow : Form, IMessageFilter
     {
         // Excel's default palette for the colour indexes in use.
         private static readonly Dictionary<int, Color> Palette = new Dictionary<int, Color>
@@ -76,11 +76,18 @@ namespace ExcelStandIn
             timer.Tick += (s, e) => Follow();
             timer.Start();
             Follow();
+            System.Windows.Forms.Application.AddMessageFilter(this);
         }
 
-        protected override bool ProcessCmdKey(ref Message msg, Keys keyData)
+        /// <summary>
+        /// The shortcuts are taken before the grid sees the keys (it would copy on Ctrl+C), while
+        /// no other window of the program has the focus.
+        /// </summary>
+        public bool PreFilterMessage(ref Message m)
         {
-            if (!_shortcuts.TryGetValue(keyData, out var method)) return base.ProcessCmdKey(ref msg, keyData);
+            var keys = (Keys)(int)m.WParam | ModifierKeys;
+            var form = Control.FromHandle(m.HWnd)?.FindForm();
+            if (m.Msg != 0x100 || form != null && form != this || !_shortcuts.TryGetValue(keys, out var method)) return false;
             Run(method);
             return true;
         }
@@ -94,7 +101,7 @@ namespace ExcelStandIn
             }
             catch (TargetInvocationException ex)
             {
-                MessageBox.Show(ex.InnerException.ToString(), method.Name, MessageBoxButtons.OK, MessageBoxIcon.Error);
+                MessageBox.Show(ex.InnerException.Message, method.Name, MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
         }
 
