@@ -13,6 +13,10 @@ namespace ExcelPlus.Tests
     {
         private static readonly Encoding Sjis = Encoding.GetEncoding(932);
 
+        // The bytes themselves, so a byte order mark can't switch the encoding.
+        private static string[] ReadSjis(string path) =>
+            Sjis.GetString(File.ReadAllBytes(path)).Split(new[] { Environment.NewLine }, StringSplitOptions.RemoveEmptyEntries);
+
         private static string[] Texts(ExcelStandIn.Application app, string address) =>
             app.GetRange(address).Cells().Select(x => x.Text).ToArray();
 
@@ -49,6 +53,7 @@ namespace ExcelPlus.Tests
             Assert.Equal(1, range.Borders(8).LineStyle);
             Assert.Equal(1, range.Borders(7).LineStyle);
             Assert.Equal(-4142, range.Borders(9).LineStyle);
+            Assert.False(Ui.Key(dialog, Keys.Q));
 
             Assert.True(Ui.Key(dialog, Keys.Space));
             Assert.True(Ui.Get<RadioButton>(dialog, "ChkDel").Checked);
@@ -140,6 +145,7 @@ namespace ExcelPlus.Tests
             Ui.Get<RadioButton>(dialog, "RdbHalfString").Checked = true;
             Ui.Get<TextBox>(dialog, "TxbMaxDigits").Text = "5";
             Ui.Get<TextBox>(dialog, "TxbMinDigits").Text = "5";
+            Ui.Get<CheckBox>(dialog, "ChkSJIS").Checked = true;
             Ui.Click(dialog, "BtnRun");
             var column = Texts(app, "B1:B4");
             Assert.Equal("code", column[0]);
@@ -151,6 +157,8 @@ namespace ExcelPlus.Tests
             var loaded = Ui.Open<RandomDataDialog>();
             Ui.Modal(() => Ui.Get<ToolStripMenuItem>(loaded, "MenuLoad").PerformClick(), file);
             Ui.Get<ListBox>(loaded, "LstColumns").SelectedIndex = 1;
+            Assert.Equal(new[] { "id", "code", "name" }, Ui.Get<ListBox>(loaded, "LstColumns").Items.Cast<RandomDataDialog.ListItem>().Select(x => x.Name));
+            Assert.True(Ui.Get<CheckBox>(loaded, "ChkSJIS").Checked);
             Assert.Equal("$A$1:$C$4", Ui.Get<TextBox>(loaded, "TxbAddress").Text);
             Assert.True(Ui.Get<CheckBox>(loaded, "ChkHeader").Checked);
             Assert.True(Ui.Get<RadioButton>(loaded, "RdbHalfString").Checked);
@@ -196,7 +204,7 @@ namespace ExcelPlus.Tests
 
             var output = Path.Combine(folder, "out.csv");
             Assert.Equal(new[] { "完了しました" }, Ui.Modal(() => Ui.Click(dialog, "BtnOutput"), output));
-            var lines = File.ReadAllLines(output, Sjis);
+            var lines = ReadSjis(output);
             Assert.Equal("Path,Name,Createdon,LastModified,Size", lines[0]);
             Assert.StartsWith(first + ",一.txt,", lines[1]);
             Assert.EndsWith(",2", lines[2]);
@@ -209,11 +217,11 @@ namespace ExcelPlus.Tests
             Ui.Book("Sheet1", "名前,b,c\nd,e,f");
             var folder = Ui.Folder();
             Assert.Equal(new[] { "完了しました。" }, Ui.Modal(Caller.CallCsvConvert, "A1:C2", "\\t", Path.Combine(folder, "tab.csv")));
-            Assert.Equal(new[] { "名前\tb\tc", "d\te\tf" }, File.ReadAllLines(Path.Combine(folder, "tab.csv"), Sjis));
+            Assert.Equal(new[] { "名前\tb\tc", "d\te\tf" }, ReadSjis(Path.Combine(folder, "tab.csv")));
 
             // A delimiter of several characters is taken off whole after the last cell.
             Ui.Modal(Caller.CallCsvConvert, "A1:C2", " | ", Path.Combine(folder, "bar.csv"));
-            Assert.Equal(new[] { "名前 | b | c", "d | e | f" }, File.ReadAllLines(Path.Combine(folder, "bar.csv"), Sjis));
+            Assert.Equal(new[] { "名前 | b | c", "d | e | f" }, ReadSjis(Path.Combine(folder, "bar.csv")));
 
             // One cell is not a range: asked again, then cancelled.
             Assert.Equal(new[] { "範囲選択してください。" }, Ui.Modal(Caller.CallCsvConvert, "A1", "OK", "Cancel"));

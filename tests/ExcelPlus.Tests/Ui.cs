@@ -24,6 +24,10 @@ namespace ExcelPlus.Tests
         public static ExcelStandIn.Application Book(params string[] sheets)
         {
             foreach (var form in System.Windows.Forms.Application.OpenForms.Cast<Form>().ToList()) form.Dispose();
+            _timer?.Dispose();
+            _timer = new Timer { Interval = 50 };
+            _timer.Tick += Answer;
+            _timer.Start();
             var folder = Folder();
             for (int i = 0; i < sheets.Length; i += 2) File.WriteAllText(Path.Combine(folder, sheets[i] + ".csv"), sheets[i + 1]);
             var app = new ExcelStandIn.Application(folder);
@@ -54,37 +58,42 @@ namespace ExcelPlus.Tests
         /// </summary>
         public static List<string> Modal(Action action, params string[] answers)
         {
-            var texts = new List<string>();
-            var queue = new Queue<string>(answers);
-            var timer = new Timer { Interval = 50 };
-            timer.Tick += (s, e) =>
-            {
-                var form = System.Windows.Forms.Application.OpenForms.Cast<Form>().LastOrDefault(x => x.Modal && x.Visible && x.DialogResult == DialogResult.None);
-                if (form == null) return;
-                var answer = queue.Count > 0 ? queue.Dequeue() : "OK";
-                var text = form.GetType().GetField("msgbox_text", Private)?.GetValue(form) as string;
-                if (text != null) texts.Add(text);
-                var box = form.Controls.Cast<Control>().FirstOrDefault(x => x is TextBox || x is ComboBox && ((ComboBox)x).DropDownStyle == ComboBoxStyle.DropDown);
-                if (text != null || answer == "Cancel")
-                {
-                    form.DialogResult = (DialogResult)Enum.Parse(typeof(DialogResult), answer);
-                }
-                else
-                {
-                    box.Text = answer;
-                    ((Button)form.AcceptButton).PerformClick();
-                }
-            };
-            timer.Start();
+            _texts = new List<string>();
+            _answers = new Queue<string>(answers);
             try
             {
                 action();
             }
             finally
             {
-                timer.Dispose();
+                _answers = null;
             }
-            return texts;
+            return _texts;
+        }
+
+        // Outside Modal no box is expected: one that opens all the same is cancelled, so that a
+        // broken job fails its test instead of waiting for an answer.
+        private static Queue<string> _answers;
+        private static List<string> _texts;
+        private static Timer _timer;
+
+        private static void Answer(object sender, EventArgs e)
+        {
+            var form = System.Windows.Forms.Application.OpenForms.Cast<Form>().LastOrDefault(x => x.Modal && x.Visible && x.DialogResult == DialogResult.None);
+            if (form == null) return;
+            var answer = _answers == null ? "Cancel" : _answers.Count > 0 ? _answers.Dequeue() : "OK";
+            var text = form.GetType().GetField("msgbox_text", Private)?.GetValue(form) as string;
+            if (text != null) _texts?.Add(text);
+            var box = form.Controls.Cast<Control>().FirstOrDefault(x => x is TextBox || x is ComboBox && ((ComboBox)x).DropDownStyle == ComboBoxStyle.DropDown);
+            if (text != null || answer == "Cancel")
+            {
+                form.DialogResult = (DialogResult)Enum.Parse(typeof(DialogResult), answer);
+            }
+            else
+            {
+                box.Text = answer;
+                ((Button)form.AcceptButton).PerformClick();
+            }
         }
     }
 }
