@@ -146,9 +146,7 @@ namespace ExcelPlus
                 {
                     // With different columns, fewer letters come first and then alphabetical order,
                     // as Excel orders columns, so column B sorts before column AA.
-                    var xColumn = mX.Groups[1].Value;
-                    var yColumn = mY.Groups[1].Value;
-                    return xColumn.Length != yColumn.Length ? xColumn.Length.CompareTo(yColumn.Length) : string.CompareOrdinal(xColumn, yColumn);
+                    return mX.Groups[1].Length != mY.Groups[1].Length ? mX.Groups[1].Length.CompareTo(mY.Groups[1].Length) : string.CompareOrdinal(mX.Groups[1].Value, mY.Groups[1].Value);
                 }
                 else
                 {
