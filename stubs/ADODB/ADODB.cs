@@ -32,18 +32,10 @@ namespace ADODB
 
     public class Recordset
     {
-        public object Source { get; private set; }
-        public Connection ActiveConnection { get; private set; }
-        public CursorTypeEnum CursorType { get; private set; }
-        public LockTypeEnum LockType { get; private set; }
         public bool IsOpen { get; private set; }
 
         public void Open(object source, object activeConnection, CursorTypeEnum cursorType, LockTypeEnum lockType)
         {
-            Source = source;
-            ActiveConnection = activeConnection as Connection;
-            CursorType = cursorType;
-            LockType = lockType;
             IsOpen = true;
         }
 

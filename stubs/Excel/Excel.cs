@@ -61,7 +61,7 @@ namespace ExcelStandIn
         }
     }
 
-    /// <summary>Something read with [ ]: Range[address], Worksheets[name].</summary>
+    /// <summary>Range[address], on the Application and on a Worksheet.</summary>
     public class Indexer
     {
         private readonly Func<string, Range> _get;
