@@ -505,9 +505,9 @@ namespace ExcelPlus
 
         protected override bool ProcessCmdKey(ref Message msg, Keys keyData)
         {
-            // Copy and paste of settings apply only while the form itself has focus, so text boxes
+            // Copy and paste of settings apply unless a text box has focus, so text boxes
             // keep their normal clipboard keys.
-            if (!this.Focused) return base.ProcessCmdKey(ref msg, keyData);
+            if (ActiveControl is TextBox) return base.ProcessCmdKey(ref msg, keyData);
 
             if (keyData == (Keys.C | Keys.Control))
             {

@@ -167,6 +167,36 @@ namespace ExcelPlus.Tests
         }
 
         [Fact]
+        public void RandomData_CtrlCAndCtrlVCopyAColumnsSettingsUnlessATextBoxHasFocus()
+        {
+            var app = Ui.Book("Sheet1", "id,code,name\n1,,\n2,,\n3,,");
+            Caller.CallRandomDataDialog();
+            var dialog = Ui.Open<RandomDataDialog>();
+            Ui.Get<CheckBox>(dialog, "ChkHeader").Checked = true;
+            Ui.Modal(() => Ui.Click(dialog, "BtnAddressLookup"), "A1:C4");
+            var list = Ui.Get<ListBox>(dialog, "LstColumns");
+            list.SelectedIndex = 1;
+            Ui.Get<RadioButton>(dialog, "RdbHalfString").Checked = true;
+            Ui.Get<TextBox>(dialog, "TxbMaxDigits").Text = "5";
+            Ui.Get<TextBox>(dialog, "TxbMinDigits").Text = "5";
+            list.SelectedIndex = 2;
+            Ui.Get<TextBox>(dialog, "TxbMinDigits").Text = "5";
+            list.SelectedIndex = 1;
+
+            dialog.ActiveControl = list;
+            Assert.True(Ui.Key(dialog, Keys.Control | Keys.C));
+            list.SelectedIndex = 2;
+            Assert.True(Ui.Key(dialog, Keys.Control | Keys.V));
+            Assert.True(Ui.Get<RadioButton>(dialog, "RdbHalfString").Checked);
+            Assert.Equal("5", Ui.Get<TextBox>(dialog, "TxbMaxDigits").Text);
+            Ui.Click(dialog, "BtnRun");
+            Assert.All(Texts(app, "C2:C4"), x => Assert.Matches("^[A-Za-z0-9]{5}$", x));
+
+            dialog.ActiveControl = Ui.Get<TextBox>(dialog, "TxbMaxDigits");
+            Assert.False(Ui.Key(dialog, Keys.Control | Keys.C));
+        }
+
+        [Fact]
         public void SheetJump_ShowsTheChosenSheetAndRefusesAnUnknownName()
         {
             var app = Ui.Book("Sheet1", "a", "Sheet2", "b");
