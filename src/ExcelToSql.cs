@@ -115,10 +115,11 @@ namespace ExcelPlus{
 				;
 
 			string address = selection.Address(External:true) as string;
-			// The external address looks like "[Book1.xlsx]Sheet1!$A$1:$C$10". Removing the
-			// workbook name, "$" and brackets, then splitting on '!', yields "Sheet1" and
+			// The external address looks like "[Book1.xlsx]Sheet1!$A$1:$C$10", or
+			// "'[Book1.xlsx]My Sheet'!$A$1:$C$10" when a name has a space. Removing the workbook
+			// name, "$", brackets and apostrophes, then splitting on '!', yields the sheet name and
 			// "A1:C10".
-			var sheetAndRange = address.Replace(app.ActiveWorkbook.Name as string, "").Replace("$", "").Replace("[", "").Replace("]", "").Split('!');	
+			var sheetAndRange = address.Replace(app.ActiveWorkbook.Name as string, "").Replace("$", "").Replace("[", "").Replace("]", "").Replace("'", "").Split('!');	
 			TableName = "[" + sheetAndRange[0] + "$" + sheetAndRange[1] + "]";
 			CursorType = CursorTypeEnum.adOpenForwardOnly;
 			LockType = LockTypeEnum.adLockReadOnly;
@@ -155,6 +156,7 @@ namespace ExcelPlus{
 		/// <returns></returns>
 		public DataSet Open(){
 			Con.Open();
+			isConnectionOpen = true;
 			try{
 				if(!isRecordsetOpen){
 					RS = new Recordset();
@@ -163,12 +165,12 @@ namespace ExcelPlus{
 					RS.Close();
 					RS.Open(Query, Con, CursorType, LockType);
 				}
+				isRecordsetOpen = true;
 				System.Data.OleDb.OleDbDataAdapter adapter = new System.Data.OleDb.OleDbDataAdapter();
 				DataSet = new DataSet();
 				// Copies the ADO Recordset rows into a DataTable named after TableName, e.g.
 				// "[Sheet1$A1:C10]".
 				adapter.Fill(DataSet, RS, TableName);
-				isRecordsetOpen = false;
 				return DataSet;
 			} catch {
 				throw;

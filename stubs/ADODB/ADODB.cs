@@ -21,6 +21,8 @@ namespace ADODB
 
         public void Open()
         {
+            // As in ADO, an open connection can't be opened again.
+            if (IsOpen) throw new System.InvalidOperationException("Operation is not allowed when the object is open.");
             IsOpen = true;
         }
 

@@ -232,12 +232,15 @@ namespace ExcelStandIn
             for (int i = 7; i <= 10; i++) Borders(i).LineStyle = LineStyle;
         }
 
-        /// <summary>"$A$1:$C$3", "$B$2" for one cell; external: "[Book]Sheet!$A$1:$C$3".</summary>
+        /// <summary>"$A$1:$C$3", "$B$2" for one cell; external: "[Book]Sheet!$A$1:$C$3" or "'[Book]My Sheet'!$A$1".</summary>
         public string GetAddress(bool External = false)
         {
             var first = "$" + Worksheet.ColumnLetters(Column) + "$" + Row;
             var address = Count == 1 ? first : first + ":$" + Worksheet.ColumnLetters(LastColumn) + "$" + LastRow;
-            return External ? "[" + Worksheet.Application.ActiveWorkbook.Name + "]" + Worksheet.Name + "!" + address : address;
+            var external = "[" + Worksheet.Application.ActiveWorkbook.Name + "]" + Worksheet.Name;
+            // As in Excel, a book and sheet name with a space is put in apostrophes.
+            if (external.Contains(" ")) external = "'" + external + "'";
+            return External ? external + "!" + address : address;
         }
 
         // Address is both read and called.

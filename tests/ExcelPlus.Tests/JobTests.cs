@@ -122,6 +122,16 @@ namespace ExcelPlus.Tests
                 Assert.Equal("[Sheet1$A1:B3]", converter.TableName);
             }
             Assert.Equal("[Sheet1$A1:B3]", new ExcelToSql("book", "SELECT\r\n\t*\r\nFROM\r\n\t[Sheet1$A1:B3]\r\n").TableName);
+            // Open closes what it opened, so it can run again; Mono's OleDb fails after ADO opens.
+            using (var converter = new ExcelToSql(app, app.Selection))
+            {
+                Assert.Throws<NotImplementedException>(() => converter.GetFields());
+                Assert.False(converter.RS.IsOpen);
+                Assert.Throws<NotImplementedException>(() => converter.GetFields());
+            }
+            app = Ui.Book("My Sheet", "id\n1");
+            app.GetRange("A1:A2").Select();
+            Assert.Equal("[My Sheet$A1:A2]", new ExcelToSql(app, app.Selection).TableName);
             Assert.Equal("FROM句が見つかりませんでした", Assert.Throws<ArgumentException>(() => new ExcelToSql("book", "SELECT 1")).Message);
 
             ItemsSource.ITEMS = new ObservableCollection<string> { "[id]", "[name]", "[Sheet1$A1:B3]" };
