@@ -23,6 +23,14 @@ namespace ExcelPlus
             private get;
             set;
         }
+        /// <summary>
+        /// Addresses of the cells whose replacement was declined; Replace passes over them.
+        /// </summary>
+        public HashSet<string> declinedAddresses
+        {
+            private get;
+            set;
+        } = new HashSet<string>();
 
         private dynamic _excel;
         private dynamic _activeSheet;
@@ -63,6 +71,7 @@ namespace ExcelPlus
             if (searchRegex == null) return null;
 
             var list = Search(searchExpr);
+            list.RemoveAll(x => declinedAddresses.Contains(x.Address));
             if (!list.Any()) return list;
 
             // Only the first match is replaced per call, so repeated calls step through the list
@@ -86,14 +95,18 @@ namespace ExcelPlus
             var target = _activeSheet.Range(cp.Address);
             target.Select();
 
-            // A "No" answer leaves the cell and cp.Text unchanged, but the cell is still dropped
-            // from the list unless its text matches.
+            // A "No" answer leaves the cell and cp.Text unchanged and records the cell, so the
+            // next Replace moves on to a later match.
             if(isCheckBeforeReplace)
             {
                 if (MessageBox.Show("置換しますか？", "確認", MessageBoxButtons.YesNo) == DialogResult.Yes)
                 {
                     target.Value = text;
                     cp.Text = text;
+                }
+                else
+                {
+                    declinedAddresses.Add(cp.Address);
                 }
                 return cp;
             }

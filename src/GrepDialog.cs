@@ -11,6 +11,10 @@ namespace ExcelPlus
 		{
 			InitializeComponent();
 		}
+		/// <summary>
+		/// Cells declined during Replace; a new search starts with none.
+		/// </summary>
+		private readonly HashSet<string> _declinedAddresses = new HashSet<string>();
 
 		private void Btn_Click(object sender, EventArgs e)
 		{
@@ -18,6 +22,7 @@ namespace ExcelPlus
 			switch (((Button)sender).Name)
 			{
 				case "BtnSearch":
+					_declinedAddresses.Clear();
 					SetSearchedList(GetExcelGrep().Search(this.TxbSearch.Text));
 					break;
 
@@ -58,7 +63,8 @@ namespace ExcelPlus
 			return new Grep
 			{
 				isCaseIgnore = this.ChkIgnoreCase.Checked,
-				isCheckBeforeReplace = this.ChkBeforeReplace.Checked
+				isCheckBeforeReplace = this.ChkBeforeReplace.Checked,
+				declinedAddresses = _declinedAddresses
 			};
 		}
 		private void SetSearchedList(List<Grep.CellProperty> cellList)

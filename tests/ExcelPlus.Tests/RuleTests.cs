@@ -90,6 +90,13 @@ namespace ExcelPlus.Tests
             app.GetRange("A1:B2").Select();
             Assert.Equal(2, Ui.Modal(() => Ui.Click(dialog, "BtnReplaceAll"), "No", "Yes").Count);
             Assert.Equal(new[] { "a1", "c2", "c3", "b" }, app.GetRange("A1:B2").Cells().Select(x => x.Text));
+
+            // A cell declined in Replace is passed over by the next Replace.
+            Ui.Get<TextBox>(dialog, "TxbSearch").Text = "c";
+            Ui.Get<TextBox>(dialog, "TxbReplace").Text = "d";
+            Ui.Modal(() => Ui.Click(dialog, "BtnReplace"), "No");
+            Ui.Modal(() => Ui.Click(dialog, "BtnReplace"), "Yes");
+            Assert.Equal(new[] { "a1", "c2", "d3", "b" }, app.GetRange("A1:B2").Cells().Select(x => x.Text));
             dialog.Close();
         }
 
