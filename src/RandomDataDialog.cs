@@ -90,6 +90,7 @@ namespace ExcelPlus
             if (_notUpdateFlg)
             {
                 _notUpdateFlg = false;
+                _beforeIndex = LstColumns.SelectedIndex;
                 return;
             }
 
@@ -222,6 +223,8 @@ namespace ExcelPlus
         private void ClearData()
         {
             TxbMaxDigits.Text = "0";
+            TxbMinDigits.Text = "0";
+            ChkSequence.Checked = false;
             ChkFixed.Checked = false;
             ChkSJIS.Checked = false;
             TxbFixed.Text = string.Empty;
@@ -490,17 +493,18 @@ namespace ExcelPlus
                     // The address is set directly instead of being rebuilt from the sheet, so the
                     // loaded names and settings are kept.
                     TxbAddress.Text = addr;
-                    _notHeaderUpdateFlg = true;
+                    // Set only when the state changes, since only a change raises CheckedChanged.
+                    _notHeaderUpdateFlg = ChkHeader.Checked != hasHeader;
                     ChkHeader.Checked = hasHeader;
+
+                    // Suppresses the save-back for the programmatic selection below. GetData then
+                    // shows entry 0, which requires key 0 to exist in dicData.
+                    _notUpdateFlg = true;
+                    LstColumns.SelectedIndex = 0;
+
+                    GetData(dicData[0]);
                 }
             });
-
-            // Suppresses the save-back for the programmatic selection below. GetData then shows
-            // entry 0, which requires key 0 to exist in dicData.
-            _notUpdateFlg = true;
-            LstColumns.SelectedIndex = 0;
-
-            GetData(dicData[0]);
         }
 
         protected override bool ProcessCmdKey(ref Message msg, Keys keyData)

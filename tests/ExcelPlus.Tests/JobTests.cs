@@ -146,6 +146,7 @@ namespace ExcelPlus.Tests
             Caller.CallRandomDataDialog();
             var dialog = Ui.Open<RandomDataDialog>();
             Assert.Equal(new[] { "セルのアドレスを入力してください。" }, Ui.Modal(() => Ui.Click(dialog, "BtnRun")));
+            Ui.Modal(() => Ui.Get<ToolStripMenuItem>(dialog, "MenuLoad").PerformClick(), "Cancel");
 
             Ui.Get<CheckBox>(dialog, "ChkHeader").Checked = true;
             Ui.Modal(() => Ui.Click(dialog, "BtnAddressLookup"), "A1:C4");
@@ -174,6 +175,13 @@ namespace ExcelPlus.Tests
             Assert.True(Ui.Get<RadioButton>(loaded, "RdbHalfString").Checked);
             Assert.Equal("5", Ui.Get<TextBox>(loaded, "TxbMaxDigits").Text);
             Assert.Equal("5", Ui.Get<TextBox>(loaded, "TxbMinDigits").Text);
+
+            // After a new range the first column is shown, and its settings are kept for it.
+            Ui.Modal(() => Ui.Click(loaded, "BtnAddressLookup"), "A1:B4");
+            Ui.Get<RadioButton>(loaded, "RdbFullString").Checked = true;
+            Ui.Get<ListBox>(loaded, "LstColumns").SelectedIndex = 1;
+            Ui.Get<ListBox>(loaded, "LstColumns").SelectedIndex = 0;
+            Assert.True(Ui.Get<RadioButton>(loaded, "RdbFullString").Checked);
         }
 
         [Fact]
