@@ -291,6 +291,8 @@ namespace ExcelPlus
             while (!Util.isSelect(range));
 
             var split = excel.InputBox(Prompt: "区切り文字を入力してください") as string;
+            // Cancel gives false, which is no string.
+            if (split == null) return;
             // The two characters backslash and t typed into the input box are turned into a real
             // tab, which gives tab-separated output.
             if (split == "\\t")
@@ -359,9 +361,16 @@ namespace ExcelPlus
             // Alerts are turned off while merging so Excel does not ask about losing the values of
             // the merged cells, and they are turned back on afterwards.
             excel.DisplayAlerts = false;
-            // Toggles the merge: a merged selection is unmerged, and anything else is merged.
-            excel.Selection.MergeCells = excel.Selection.MergeCells ? false : true;
-            excel.DisplayAlerts = true;
+            try
+            {
+                // Toggles the merge: a merged selection is unmerged, and anything else (a partly
+                // merged one gives DBNull) is merged.
+                excel.Selection.MergeCells = true.Equals(excel.Selection.MergeCells) ? false : true;
+            }
+            finally
+            {
+                excel.DisplayAlerts = true;
+            }
         }
 
         [ExcelCommand(ShortCut = "^D")]

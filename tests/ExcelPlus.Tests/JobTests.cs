@@ -271,6 +271,10 @@ namespace ExcelPlus.Tests
             Ui.Modal(Caller.CallCsvConvert, "A1:C2", " | ", Path.Combine(folder, "bar.csv"));
             Assert.Equal(new[] { "名前 | b | c", "d | e | f" }, ReadSjis(Path.Combine(folder, "bar.csv")));
 
+            // Cancelling the delimiter ends the command.
+            Assert.Empty(Ui.Modal(Caller.CallCsvConvert, "A1:C2", "Cancel", Path.Combine(folder, "cancel.csv")));
+            Assert.False(File.Exists(Path.Combine(folder, "cancel.csv")));
+
             // One cell is not a range: asked again, then cancelled.
             Assert.Equal(new[] { "範囲選択してください。" }, Ui.Modal(Caller.CallCsvConvert, "A1", "OK", "Cancel"));
         }
@@ -299,6 +303,12 @@ namespace ExcelPlus.Tests
             Assert.Equal(true, app.Selection.MergeCells);
             Caller.MergeCells();
             Assert.Equal(false, app.Selection.MergeCells);
+            Assert.True(app.DisplayAlerts);
+
+            // A partly merged selection is merged, and the alerts come back on.
+            app.GetRange("A1:B1").MergeCells = true;
+            Caller.MergeCells();
+            Assert.Equal(true, app.Selection.MergeCells);
             Assert.True(app.DisplayAlerts);
         }
 
