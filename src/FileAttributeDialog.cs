@@ -57,8 +57,10 @@ namespace ExcelPlus
                 switch (btnName)
                 {
                     case "BtnFiles":
-                        // Files Lookup replaces the whole list.
+                        // Files Lookup replaces the whole list, and a fresh list always starts at
+                        // its first entry.
                         _attributeList = fileAttributes;
+                        _currentNumber = 1;
                         break;
 
                     case "BtnAppend":
@@ -89,11 +91,6 @@ namespace ExcelPlus
             _maxNumber = _attributeList.Count;
             switch (btnName)
             {
-                case "BtnFiles":
-                    // A fresh list always starts at its first entry.
-                    _currentNumber = 1;
-                    break;
-
                 case "BtnAppend":
                     // If at least one file was added, the view jumps to the last entry. If every
                     // file was a duplicate, the current position stays.
@@ -174,15 +171,16 @@ namespace ExcelPlus
             public string Size { get; set; }
 
             /// <summary>
-            /// Fields are joined by commas in the same order as GetHeader and are not quoted.
+            /// Fields are joined by commas in the same order as GetHeader; a path or name that holds
+            /// a comma is quoted.
             /// </summary>
             public string Out()
             {
                 StringBuilder sb = new StringBuilder();
 
-                sb.Append(Path);
+                sb.Append(Path.Contains(",") ? "\"" + Path + "\"" : Path);
                 sb.Append(',');
-                sb.Append(Name);
+                sb.Append(Name.Contains(",") ? "\"" + Name + "\"" : Name);
                 sb.Append(',');
                 sb.Append(Createdon);
                 sb.Append(',');
