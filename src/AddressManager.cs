@@ -8,23 +8,23 @@ namespace ExcelPlus
 {
     public class AddressManager
     {
-        public string FirstRow { get; private set; }
         public string FirstColumn { get; private set; }
+        public string FirstRow { get; private set; }
         public string FirstCell { get; private set; }
-        public string LastRow { get; private set; }
         public string LastColumn { get; private set; }
+        public string LastRow { get; private set; }
         public string LastCell { get; private set; }
         public bool isCell { get; private set; }
         public string RawAddress { get; private set; }
         public string Address { get; private set; }
-        public string HedderAddress { get; private set; }
+        public string HeaderAddress { get; private set; }
         private Regex _addressRegex = new Regex(@"([A-Z]+)(\d+):([A-Z]+)(\d+)", RegexOptions.Compiled);
         private Regex _cellRegex = new Regex(@"([A-Z]+)(\d+)", RegexOptions.Compiled);
 
         /// <summary>
-        /// For "B3:D7": FirstRow "B", FirstColumn "3", LastRow "D", LastColumn "7", FirstCell "B3",
-        /// LastCell "D7", HedderAddress "B3:D3". The "Row" properties hold the letters and the
-        /// "Column" properties hold the digits.
+        /// For "B3:D7": FirstColumn "B", FirstRow "3", LastColumn "D", LastRow "7", FirstCell "B3",
+        /// LastCell "D7", HeaderAddress "B3:D3". The "Column" properties hold the letters and the
+        /// "Row" properties hold the digits.
         /// </summary>
         public AddressManager(string address)
         {
@@ -35,32 +35,32 @@ namespace ExcelPlus
             this.Address = address.Replace("$", "");
             // The colon test runs on the raw address. It picks which regex GetAddressParam uses,
             // so it must be set before any parameter is read.
-            this.isCell = !((IEnumerable<char>)address).Contains<char>(':');
+            this.isCell = !address.Contains(':');
             
             // Parameter
-            this.FirstRow = GetAddressParam(1);
-            this.FirstColumn = GetAddressParam(2);
-            this.FirstCell = this.FirstRow + this.FirstColumn;
+            this.FirstColumn = GetAddressParam(1);
+            this.FirstRow = GetAddressParam(2);
+            this.FirstCell = this.FirstColumn + this.FirstRow;
 
             if (!this.isCell)
             {
-                this.LastRow = GetAddressParam(3);
-                this.LastColumn = GetAddressParam(4);
-                this.LastCell = this.LastRow + this.LastColumn;
+                this.LastColumn = GetAddressParam(3);
+                this.LastRow = GetAddressParam(4);
+                this.LastCell = this.LastColumn + this.LastRow;
 
                 // 列見出し
-                this.HedderAddress = FirstCell + ":" + LastRow + FirstColumn;
+                this.HeaderAddress = FirstCell + ":" + LastColumn + FirstRow;
             }
             else
             {
                 // For a single cell the last values repeat the first ones, so the enumerators
                 // yield just that one cell.
-                this.LastRow = this.FirstRow;
                 this.LastColumn = this.FirstColumn;
+                this.LastRow = this.FirstRow;
                 this.LastCell = this.FirstCell;
 
                 // 列見出し
-                this.HedderAddress = FirstCell;
+                this.HeaderAddress = FirstCell;
             }
         }
 
@@ -92,47 +92,47 @@ namespace ExcelPlus
         }
 
         /// <summary>
-        /// ターゲットの列アドレスを返す
+        /// ターゲットの行アドレスを返す
         /// </summary>
-        public string TargetColumn(string column)
+        public string TargetRow(string row)
         {
             // Spans the letters at one digit value. For "B3:D7" and 5 this gives "B5:D5".
-            return this.FirstRow + column + ":" + this.LastRow + column;
-        }
-
-        /// <summary>
-        /// ターゲットの列アドレスを返す
-        /// </summary>
-        public string TargetColumn(int column)
-        {
-            return this.TargetColumn(column.ToString());
+            return this.FirstColumn + row + ":" + this.LastColumn + row;
         }
 
         /// <summary>
         /// ターゲットの行アドレスを返す
         /// </summary>
-        public string TargetRow(string row)
+        public string TargetRow(int row)
+        {
+            return this.TargetRow(row.ToString());
+        }
+
+        /// <summary>
+        /// ターゲットの列アドレスを返す
+        /// </summary>
+        public string TargetColumn(string column)
         {
             // Spans the digits at one letter value. For "B3:D7" and "C" this gives "C3:C7".
-            return row + this.FirstColumn + ":" + row + this.LastColumn;
+            return column + this.FirstRow + ":" + column + this.LastRow;
         }
 
         /// <summary>
-        /// 最初の列アドレスをInt型で取得する
+        /// 最初の行アドレスをInt型で取得する
         /// </summary>
-        public int GetFirstColumnInt()
+        public int GetFirstRowInt()
         {
-            // FirstColumn holds the digit group, so this parses. A non-numeric value throws
+            // FirstRow holds the digit group, so this parses. A non-numeric value throws
             // FormatException.
-            return int.Parse(this.FirstColumn);
+            return int.Parse(this.FirstRow);
         }
 
         /// <summary>
-        /// 最後の列アドレスをInt型で取得する
+        /// 最後の行アドレスをInt型で取得する
         /// </summary>
-        public int GetLastColumnInt()
+        public int GetLastRowInt()
         {
-            return int.Parse(this.LastColumn);
+            return int.Parse(this.LastRow);
         }
 
         private string GetAddressParam(int groupIndex)
@@ -159,25 +159,25 @@ namespace ExcelPlus
             }
         }
 
-        /// <summary>列を回す</summary>
-        public IEnumerable<dynamic> GetColumnEnumerable()
-        {
-            // Walks the digit values from first to last inclusive and yields one letter span per
-            // value.
-            for (dynamic app = ExcelDnaUtil.Application, i = this.GetFirstColumnInt(); i <= this.GetLastColumnInt(); i++)
-                yield return app.Range[TargetColumn(i)];
-        }
-
         /// <summary>行を回す</summary>
         public IEnumerable<dynamic> GetRowEnumerable()
         {
+            // Walks the digit values from first to last inclusive and yields one letter span per
+            // value.
+            for (dynamic app = ExcelDnaUtil.Application, i = this.GetFirstRowInt(); i <= this.GetLastRowInt(); i++)
+                yield return app.Range[TargetRow(i)];
+        }
+
+        /// <summary>列を回す</summary>
+        public IEnumerable<dynamic> GetColumnEnumerable()
+        {
             dynamic app = ExcelDnaUtil.Application;
-            // The letter is advanced with NextRow. The check after the yield makes LastRow itself
-            // part of the output.
-            for (string i = this.FirstRow; ; i = NextRow(i))
+            // The letter is advanced with NextRow. The check after the yield makes LastColumn
+            // itself part of the output.
+            for (string i = this.FirstColumn; ; i = NextRow(i))
             {
-                yield return app.Range[i + this.FirstColumn + ":" + i + this.LastColumn];
-                if (i == this.LastRow) break;
+                yield return app.Range[i + this.FirstRow + ":" + i + this.LastRow];
+                if (i == this.LastColumn) break;
             }
         }
 

@@ -313,7 +313,7 @@ namespace ExcelPlus
                 {
                     // One output line is written for each address returned by the address manager,
                     // and the cells inside it are joined with the delimiter.
-                    foreach (var row in addressMngr.GetColumnEnumerable().Select(y => y.Address))
+                    foreach (var row in addressMngr.GetRowEnumerable().Select(y => y.Address))
                     {
                         var str = new StringBuilder();
 

@@ -137,8 +137,8 @@ namespace ExcelPlus
 
             AddressManager am = new AddressManager(TxbAddress.Text);
 
-            int start = am.GetFirstColumnInt();
-            int end = am.GetLastColumnInt();
+            int start = am.GetFirstRowInt();
+            int end = am.GetLastRowInt();
 
             // With a header, the first row is left as is and generation starts one row lower.
             if (ChkHeader.Checked) start++;
@@ -173,7 +173,7 @@ namespace ExcelPlus
             AddressManager am = new AddressManager(addr);
 
             // Builds one list entry per cell of this header range, in range order.
-            var r = ExcelDnaUtil.Application.Range[am.HedderAddress];
+            var r = ExcelDnaUtil.Application.Range[am.HeaderAddress];
 
             try
             {

@@ -14,14 +14,14 @@ namespace ExcelPlus.Tests
         public void AddressManager_SplitsARangeAndACell()
         {
             var range = new AddressManager("$B$3:$D$7");
-            Assert.Equal(new[] { "B", "3", "D", "7", "B3", "D7", "B3:D3" }, new[] { range.FirstRow, range.FirstColumn, range.LastRow, range.LastColumn, range.FirstCell, range.LastCell, range.HedderAddress });
+            Assert.Equal(new[] { "B", "3", "D", "7", "B3", "D7", "B3:D3" }, new[] { range.FirstColumn, range.FirstRow, range.LastColumn, range.LastRow, range.FirstCell, range.LastCell, range.HeaderAddress });
             Assert.False(range.isCell);
-            Assert.Equal("B5:D5", range.TargetColumn(5));
-            Assert.Equal("C3:C7", range.TargetRow("C"));
+            Assert.Equal("B5:D5", range.TargetRow(5));
+            Assert.Equal("C3:C7", range.TargetColumn("C"));
 
             var cell = new AddressManager("$C$5");
             Assert.True(cell.isCell);
-            Assert.Equal(new[] { "C5", "C5", "C5" }, new[] { cell.FirstCell, cell.LastCell, cell.HedderAddress });
+            Assert.Equal(new[] { "C5", "C5", "C5" }, new[] { cell.FirstCell, cell.LastCell, cell.HeaderAddress });
             Assert.Throws<InvalidOperationException>(() => new AddressManager("Sheet"));
         }
 
@@ -37,8 +37,8 @@ namespace ExcelPlus.Tests
         {
             Ui.Book("Sheet1", "a");
             var manager = new AddressManager("Y2:AA3");
-            Assert.Equal(new[] { "$Y$2:$AA$2", "$Y$3:$AA$3" }, manager.GetColumnEnumerable().Select(x => (string)x.Address));
-            Assert.Equal(new[] { "$Y$2:$Y$3", "$Z$2:$Z$3", "$AA$2:$AA$3" }, manager.GetRowEnumerable().Select(x => (string)x.Address));
+            Assert.Equal(new[] { "$Y$2:$AA$2", "$Y$3:$AA$3" }, manager.GetRowEnumerable().Select(x => (string)x.Address));
+            Assert.Equal(new[] { "$Y$2:$Y$3", "$Z$2:$Z$3", "$AA$2:$AA$3" }, manager.GetColumnEnumerable().Select(x => (string)x.Address));
         }
 
         [Fact]
