@@ -52,8 +52,8 @@ namespace ExcelPlus
 
         private void BtnClick(object sender, EventArgs e)
         {
-            // Adding draws a continuous line (1). Removing sets the line style to none (-4142).
-            var ls = (XlLineStyle)(ChkAdd.Checked ? 1 : -4142);
+            // Adding draws a continuous line. Removing sets the line style to none.
+            var ls = ChkAdd.Checked ? XlLineStyle.xlContinuous : XlLineStyle.xlLineStyleNone;
 
             // Buttons are matched by their Name. A renamed button matches no case and silently
             // does nothing.
@@ -108,37 +108,36 @@ namespace ExcelPlus
         private void Chk_CheckedChanged(object sender, EventArgs e) => ((RadioButton)sender).TabStop = false;
 
         [ExcelFunction(IsHidden = true)]
-#pragma warning disable IDE0060
         public static bool Shortcut(Keys keyData, bool isAdd)
         {
-            var ls = (XlLineStyle)(isAdd ? 1 : -4142);
+            var ls = isAdd ? XlLineStyle.xlContinuous : XlLineStyle.xlLineStyleNone;
 
             // keyData carries modifier bits, so a key held with Ctrl, Shift or Alt matches no case
             // and returns false.
-            switch ((int)keyData)
+            switch (keyData)
             {
-                case 38:
+                case Keys.Up:
                     Change(XlBordersIndex.xlEdgeTop, ls);
                     break;
-                case 37:
+                case Keys.Left:
                     Change(XlBordersIndex.xlEdgeLeft, ls);
                     break;
-                case 39:
+                case Keys.Right:
                     Change(XlBordersIndex.xlEdgeRight, ls);
                     break;
-                case 40:
+                case Keys.Down:
                     Change(XlBordersIndex.xlEdgeBottom, ls);
                     break;
-                case 86:
+                case Keys.V:
                     Change(XlBordersIndex.xlInsideVertical, ls);
                     break;
-                case 72:
+                case Keys.H:
                     Change(XlBordersIndex.xlInsideHorizontal, ls);
                     break;
-                case 83:
+                case Keys.S:
                     Change(XlBordersIndex.xlAround, ls);
                     break;
-                case 65:
+                case Keys.A:
                     Change(XlBordersIndex.xlAll, ls);
                     break;
                 default:
@@ -152,31 +151,31 @@ namespace ExcelPlus
         {
             // Late-bound through dynamic, so every member used on the selection is resolved only
             // at run time.
-            var excel = ((dynamic)ExcelDnaUtil.Application).Selection;
+            var selection = ((dynamic)ExcelDnaUtil.Application).Selection;
 
             switch (direction)
             {
                 case XlBordersIndex.xlAll:
-                    excel.Borders().LineStyle = ls;
+                    selection.Borders().LineStyle = ls;
                     break;
                 case XlBordersIndex.xlAround:
                     // Removing clears the four outer edges one by one and leaves inside borders
                     // untouched. Adding goes through BorderAround instead.
                     if (ls == XlLineStyle.xlLineStyleNone)
                     {
-                        excel.Borders(XlBordersIndex.xlEdgeTop).LineStyle = ls;
-                        excel.Borders(XlBordersIndex.xlEdgeLeft).LineStyle = ls;
-                        excel.Borders(XlBordersIndex.xlEdgeRight).LineStyle = ls;
-                        excel.Borders(XlBordersIndex.xlEdgeBottom).LineStyle = ls;
+                        selection.Borders(XlBordersIndex.xlEdgeTop).LineStyle = ls;
+                        selection.Borders(XlBordersIndex.xlEdgeLeft).LineStyle = ls;
+                        selection.Borders(XlBordersIndex.xlEdgeRight).LineStyle = ls;
+                        selection.Borders(XlBordersIndex.xlEdgeBottom).LineStyle = ls;
                     }
                     else
                     {
-                        excel.BorderAround(LineStyle: ls);
+                        selection.BorderAround(LineStyle: ls);
                     }
                     break;
                 default:
                     // The enum value is passed straight through as the Borders index.
-                    excel.Borders(direction).LineStyle = ls;
+                    selection.Borders(direction).LineStyle = ls;
                     break;
             }
         }
