@@ -184,7 +184,7 @@ namespace ExcelPlus
                 }
             }
 
-            var address = string.Empty;
+            var sql = string.Empty;
 
             DataSet data = null;
             using (var converter = new ExcelToSql(app, range))
@@ -197,11 +197,11 @@ namespace ExcelPlus
 
                 // The default query selects every column from the table that the converter builds
                 // from the range, and the same text is passed on as the window's starting SQL.
-                address = sb.ToString();
+                sql = sb.ToString();
 
                 try
                 {
-                    data = converter.Open(address);
+                    data = converter.Open(sql);
                 }
                 catch (Exception ex)
                 {
@@ -223,19 +223,18 @@ namespace ExcelPlus
             }
 
             var query = new Query();
-            query.SQL = address;
+            query.SQL = sql;
             query.ExcelData = data;
             query.ExcelPath = app.ActiveWorkbook.FullName;
 
-            var dialog = query;
             var result = false;
             // The query window is shown again and again for as long as ShowDialog returns true; a
             // false or null result ends the loop.
             do
             {
-                if (dialog.IsActive == false)
+                if (query.IsActive == false)
                 {
-                    result = dialog.ShowDialog() ?? false;
+                    result = query.ShowDialog() ?? false;
                 }
             }
             while (result);
@@ -407,9 +406,9 @@ namespace ExcelPlus
             dynamic excel = ExcelDnaUtil.Application;
 
             List<string> list = new List<string>();
-            foreach (var sha in excel.Worksheets)
+            foreach (var sheet in excel.Worksheets)
             {
-                list.Add(sha.Name);
+                list.Add(sheet.Name);
             }
 
             // Sheet names are joined with CRLF, one per line, in the order Worksheets lists them.

@@ -36,7 +36,7 @@ namespace ExcelPlus
         private dynamic _activeSheet;
         private dynamic _selection;
         private dynamic _usedRange;
-        private bool _isUsedActive = true;
+        private bool _isSelectionActive = true;
 
         public Grep()
         {
@@ -46,7 +46,7 @@ namespace ExcelPlus
             _usedRange = _activeSheet.UsedRange;
             // Chooses the search scope once: the selection if Util.isSelect accepts it, otherwise
             // the sheet's used range.
-            _isUsedActive = Util.isSelect(_selection);
+            _isSelectionActive = Util.isSelect(_selection);
         }
 
         public List<CellProperty> Search(string searchExpr)
@@ -203,7 +203,7 @@ namespace ExcelPlus
 
         private dynamic GetTargetRange()
         {
-            if (_isUsedActive)
+            if (_isSelectionActive)
             {
                 return _selection;
             }

@@ -134,18 +134,18 @@ namespace ExcelPlus
             return result.Any();
         }
 
-        private static bool Search(string TargetAddress, FileInfo SearchFile)
+        private static bool Search(string targetAddress, FileInfo searchFile)
         {
             dynamic excel = ExcelDnaUtil.Application;
 
-            var targets = new IERange<dynamic>(excel.Range[TargetAddress])
+            var targets = new IERange<dynamic>(excel.Range[targetAddress])
                 .AsParallel()
                 .Select(x => new { Text = x.Text, Address = x.Address });
 
             var txtList = new List<string>();
 
             // Each line of the file is one search value, compared whole against the cell text.
-            using (var sr = new StreamReader(SearchFile.FullName, Encoding.GetEncoding(932)))
+            using (var sr = new StreamReader(searchFile.FullName, Encoding.GetEncoding(932)))
             {
                 while (sr.Peek() > 0)
                     txtList.Add(sr.ReadLine());

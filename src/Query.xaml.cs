@@ -61,27 +61,27 @@ namespace ExcelPlus
         private void AddTable(bool change)
         {
             dynamic app = ExcelDnaUtil.Application;
-            var path = Util.SelectDialog();
-            if (path == null){
+            var range = Util.SelectDialog();
+            if (range == null){
                 this.Activate();
                 return;
             }
 
-            using (ExcelToSql excel = new ExcelToSql(app, path))
+            using (ExcelToSql converter = new ExcelToSql(app, range))
             {
                 if (change) ItemsSource.ITEMS.Clear();
-                foreach (string field in excel.GetFields())
+                foreach (string field in converter.GetFields())
                 {
                     // A field name already in the completion list is added qualified as
                     // TableName.field, so two tables sharing a column both stay selectable; the
                     // first table's entry stays unqualified.
-                    ItemsSource.ITEMS.Add(ItemsSource.ITEMS.Contains(field) ? excel.TableName + "." + field : field);
+                    ItemsSource.ITEMS.Add(ItemsSource.ITEMS.Contains(field) ? converter.TableName + "." + field : field);
                 }
                 // The table name goes in after its fields, so a field with the same name as the
                 // table is not qualified by it.
-                ItemsSource.ITEMS.Add(excel.TableName);
+                ItemsSource.ITEMS.Add(converter.TableName);
                 // GetFields ran the default query for the table, the text CallExtraDialog builds.
-                if (change) QueryBox.Text = excel.Query;
+                if (change) QueryBox.Text = converter.Query;
             }
 
             this.Activate();
@@ -207,9 +207,9 @@ namespace ExcelPlus
             {
                 // ExcelData is replaced only when Open returns; on an exception the old grid stays
                 // and the caller shows the message.
-                using (var excel = new ExcelToSql(this.ExcelPath, QueryBox.Text))
+                using (var converter = new ExcelToSql(this.ExcelPath, QueryBox.Text))
                 {
-                    ExcelData = excel.Open();
+                    ExcelData = converter.Open();
                 }
             }
             catch (Exception)

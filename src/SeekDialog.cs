@@ -13,14 +13,14 @@ namespace ExcelPlus
 
         private void SeekDialog_Load(object sender, EventArgs e)
         {
-            dynamic ws = ExcelDnaUtil.Application;
+            dynamic app = ExcelDnaUtil.Application;
             // コンボボックスとリストボックスに同じデータを表示
-            foreach (dynamic o in ws.Worksheets)
+            foreach (dynamic sheet in app.Worksheets)
             {
                 // Names are read once on load, so sheets added or renamed while the dialog is open
                 // are not listed.
-                LstSheet.Items.Add(o.Name);
-                CmbSheet.Items.Add(o.Name);
+                LstSheet.Items.Add(sheet.Name);
+                CmbSheet.Items.Add(sheet.Name);
             }
         }
 
@@ -39,9 +39,9 @@ namespace ExcelPlus
                 MessageBox.Show("シートが見つかりませんでした", "エラー", MessageBoxButtons.OK, MessageBoxIcon.Error);
                 return;
             }
-            dynamic obj = ExcelDnaUtil.Application;
+            dynamic app = ExcelDnaUtil.Application;
             // シートを選択してアクティブにする
-            obj.Worksheets[sheetname].Activate();
+            app.Worksheets[sheetname].Activate();
 
             this.Close();
         }
