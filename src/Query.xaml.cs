@@ -100,12 +100,12 @@ namespace ExcelPlus
                 TextBox textBox = sender as TextBox;
                 
                 // Update ItemsSource from ListBox
-                ObjectDataProvider obj = FindResource("itemsProvider") as ObjectDataProvider;
+                ObjectDataProvider provider = FindResource("itemsProvider") as ObjectDataProvider;
                 // The provider's only parameter is replaced and then Refresh re-runs GetItems, so
                 // the list shows only candidates for the word before the caret.
-                obj.MethodParameters.Clear();
-                obj.MethodParameters.Add(GetCurrentWord(textBox));
-                obj.Refresh();
+                provider.MethodParameters.Clear();
+                provider.MethodParameters.Add(GetCurrentWord(textBox));
+                provider.Refresh();
 
                 popup.PlacementTarget = textBox;
                 popup.PlacementRectangle = textBox.GetRectFromCharacterIndex(textBox.CaretIndex);
@@ -174,9 +174,9 @@ namespace ExcelPlus
             if (string.IsNullOrEmpty(textBox.Text) || (textBox.CaretIndex == 0)) return string.Empty;
             int start = textBox.CaretIndex - 1;
             // The search starts one left of the caret, so a separator just typed gives an empty
-            // word; with no separator tmp is -1 and the word starts at 0.
-            int tmp = textBox.Text.LastIndexOfAny(new char[] { ' ', '\r', '\n', '\t', ',', '.' }, start);
-            int index = tmp + 1;
+            // word; with no separator separatorIndex is -1 and the word starts at 0.
+            int separatorIndex = textBox.Text.LastIndexOfAny(new char[] { ' ', '\r', '\n', '\t', ',', '.' }, start);
+            int index = separatorIndex + 1;
             return textBox.Text.Substring(index, textBox.CaretIndex - index);
         }
         #endregion

@@ -55,10 +55,10 @@ namespace ExcelPlus
         private void BtnAddressLookup_Click(object sender, EventArgs e)
         {
             // Type 8 makes InputBox return a range reference.
-            dynamic s = ExcelDnaUtil.Application.InputBox(Prompt: "セルを選択してください。", Type: 8);
-            if (Util.InputRangeEval(s))
+            dynamic range = ExcelDnaUtil.Application.InputBox(Prompt: "セルを選択してください。", Type: 8);
+            if (Util.InputRangeEval(range))
             {
-                TxbAddress.Text = s.Address;
+                TxbAddress.Text = range.Address;
                 SetLstColumns(ChkHeader.Checked);
                 _notUpdateFlg = true;
                 LstColumns.SelectedIndex = 0;
